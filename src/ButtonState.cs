@@ -1,0 +1,51 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Per-object version of ActiveButton with no Instance; reach it through a reference.
+/// </summary>
+public class ButtonState : MonoBehaviour
+{
+    // 定义一个按钮数组
+    public Button[] buttons;
+
+    /// <summary>
+    /// Every slot must be filled before Start; the methods below log and skip empty slots.
+    /// </summary>
+    private void Start()
+    {
+        // 在游戏开始时，将所有定义的按钮设置为不可互动状态
+        foreach (var button in buttons)
+        {
+            button.interactable = false;
+        }
+    }
+
+    public void ActivateAllButton()
+    {
+        // 遍历按钮数组，并将每个按钮设置为可互动状态
+        foreach (var button in buttons)
+        {
+            if (button == null)
+            {
+                Debug.LogError("发现一个未设置的按钮引用！");
+                continue;
+            }
+            button.interactable = true;
+        }
+    }
+
+    public void DisacitivateAllButton()
+    {
+        // 遍历按钮数组，并将每个按钮设置为不可互动状态
+        foreach (var button in buttons)
+        {
+            if (button == null)
+            {
+                Debug.LogError("发现一个未设置的按钮引用！");
+                continue;
+            }
+            button.interactable = false;
+        }
+    }
+}
