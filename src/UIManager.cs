@@ -5,39 +5,6 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 
-public enum PanelType
-{
-    startGame,
-    tipGame,
-    mainGame,
-    winGame,
-    endGame
-}
-
-public interface BasePanel
-{
-    /// <summary>
-    /// 界面进入
-    /// </summary>
-    void  OnEnter();
-    /// <summary>
-    /// 界面退出
-    /// </summary>
-    void OnExit();
-    /// <summary>
-    /// 界面暂停
-    /// </summary>
-    void OnPause();
-    /// <summary>
-    /// 界面恢复
-    /// </summary>
-    void OnResume();
-
-    void OnClear();
-
-    void OpenPanel();
-}
-
 public class UIManager : SingletonBase<UIManager>
 {
     //存储所有已注册的面板信息
