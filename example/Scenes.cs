@@ -233,6 +233,7 @@ public static class Scenes
 
         AddMaterial addMaterial = Node("AddMaterial", null, 0, 0).AddComponent<AddMaterial>();
         addMaterial.product = Text("ProductText", canvas.transform, 0, -200, "");
+        addMaterial.productString = string.Empty;
         addMaterial.canvas = canvas;
         addMaterial.coffeetrans = Node("CupPlace", canvas.transform, 0, -120).transform;
         GameObject cupPrefab = GameObject.CreatePrefab("CoffeeCup", typeof(RectTransform));

@@ -280,29 +280,27 @@ public class CustomerController : SingletonBase<CustomerController>
         string answer5 = null;
         if (nowCharacter.hasEntry[0] == true && this.questionAnswer.entry1Answerbank != null)
         {
-            // Range(int,int) excludes the upper bound, so Length-1 means the last answer in each
-            // bank is never chosen; a one-item bank always gives index 0.
-            int randomValue = UnityEngine.Random.Range(0, Mathf.Max(this.questionAnswer.entry1Answerbank.Length - 1, 0));
+            int randomValue = UnityEngine.Random.Range(0, this.questionAnswer.entry1Answerbank.Length);
             answer1 = this.questionAnswer.entry1Answerbank[randomValue];
         }
         if (nowCharacter.hasEntry[1] == true && this.questionAnswer.entry2Answerbank != null)
         {
-            int randomValue = UnityEngine.Random.Range(0, Mathf.Max(this.questionAnswer.entry2Answerbank.Length - 1, 0));
+            int randomValue = UnityEngine.Random.Range(0, this.questionAnswer.entry2Answerbank.Length);
             answer2 = this.questionAnswer.entry2Answerbank[randomValue];
         }
         if (nowCharacter.hasEntry[2] == true && this.questionAnswer.entry3Answerbank != null)
         {
-            int randomValue = UnityEngine.Random.Range(0, Mathf.Max(this.questionAnswer.entry3Answerbank.Length - 1, 0));
+            int randomValue = UnityEngine.Random.Range(0, this.questionAnswer.entry3Answerbank.Length);
             answer3 = this.questionAnswer.entry3Answerbank[randomValue];
         }
         if (nowCharacter.hasEntry[3] == true && this.questionAnswer.entry4Answerbank != null)
         {
-            int randomValue = UnityEngine.Random.Range(0, Mathf.Max(this.questionAnswer.entry4Answerbank.Length - 1, 0));
+            int randomValue = UnityEngine.Random.Range(0, this.questionAnswer.entry4Answerbank.Length);
             answer4 = this.questionAnswer.entry4Answerbank[randomValue];
         }
         if (nowCharacter.hasEntry[4] == true && this.questionAnswer.entry5Answerbank != null)
         {
-            int randomValue = UnityEngine.Random.Range(0, Mathf.Max(this.questionAnswer.entry5Answerbank.Length - 1, 0));
+            int randomValue = UnityEngine.Random.Range(0, this.questionAnswer.entry5Answerbank.Length);
             answer5 = this.questionAnswer.entry5Answerbank[randomValue];
         }
 

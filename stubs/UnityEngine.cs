@@ -604,8 +604,6 @@ namespace UnityEngine
 
     public static class Mathf
     {
-        public static int Max(int a, int b) => a > b ? a : b;
-
         public static float Clamp01(float value) => value < 0 ? 0 : value > 1 ? 1 : value;
     }
 

@@ -41,7 +41,7 @@ public abstract class PlayTest : IDisposable
     {
         Do("click CupButton");
         Do(ingredients.Select(i => "click Ingredient" + i).ToArray());
-        Do("click Pot", "click Cup", "click Cup", "wait 4");
+        Do("click Pot", "click Cup", "click Cup", "wait 5");
     }
 
     protected static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();
