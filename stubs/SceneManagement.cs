@@ -92,7 +92,6 @@ namespace UnityEngine.SceneManagement
                 {
                     operations.Remove(operation);
                     operation.progress = 1;
-                    operation.isDone = true;
                     pending.Add((operation.sceneIndex, operation.mode));
                 }
             }
