@@ -200,7 +200,7 @@ public class Shell
             {
                 parts.Add($"\"{text.text}\"");
             }
-            if (go.GetComponent<Image>() is Image image && image != null && image.sprite != null)
+            if (go.GetComponent<Image>() is Image image && image.sprite != null)
             {
                 parts.Add("sprite " + image.sprite.name);
             }
@@ -209,11 +209,11 @@ public class Shell
             {
                 parts.Add("colour " + graphic.color);
             }
-            if (go.GetComponent<Slider>() is Slider slider && slider != null)
+            if (go.GetComponent<Slider>() is Slider slider)
             {
                 parts.Add($"slider {slider.value:0.00}");
             }
-            if (go.GetComponent<Button>() is Button button && button != null)
+            if (go.GetComponent<Button>() is Button button)
             {
                 parts.Add(button.interactable ? "button on" : "button off");
             }

@@ -34,10 +34,7 @@ namespace UnityEngine.SceneManagement
 
         public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode = LoadSceneMode.Single)
         {
-            if (Known(sceneBuildIndex, sceneBuildIndex.ToString()))
-            {
-                pending.Add((sceneBuildIndex, mode));
-            }
+            LoadScene(sceneBuildIndex, sceneBuildIndex.ToString(), mode);
         }
 
         public static void LoadScene(string sceneName, LoadSceneMode mode = LoadSceneMode.Single)
