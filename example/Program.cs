@@ -59,6 +59,7 @@ public class Shell
             return string.Empty;
         }
         string argument = words.Length > 1 ? words[1].Trim() : string.Empty;
+        Engine.RunStarts();
         switch (words[0])
         {
             case "wait":

@@ -31,6 +31,7 @@ public static class Scenes
         audio.soundSource = Node("Sounds", audio.transform, 0, 0).AddComponent<AudioSource>();
         audio.backgroundMusic = new[] { new AudioClip("TitleMusic") };
         audio.soundClips = new[] { new AudioClip("ButtonClick") };
+        start.onClick.AddListener(() => audio.PlaySound(0));
         Text("VolumeLabel", canvas, -120, -150, "音量");
         Slider volume = Node("VolumeSlider", canvas, 0, -150).AddComponent<Slider>();
         volume.value = 0.5f;

@@ -402,18 +402,8 @@ namespace UnityEngine
             now += FrameTime;
             Time.deltaTime = FrameTime;
             SceneManager.BeginFrame();
-
-            List<MonoBehaviour> behaviours = objects.Where(o => o.activeInHierarchy)
-                .SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
-            foreach (MonoBehaviour behaviour in behaviours)
-            {
-                if (Runs(behaviour) && behaviour.awoken && !behaviour.started)
-                {
-                    behaviour.started = true;
-                    Send(behaviour, "Start");
-                }
-            }
-            foreach (MonoBehaviour behaviour in behaviours)
+            RunStarts();
+            foreach (MonoBehaviour behaviour in Behaviours())
             {
                 if (Runs(behaviour) && behaviour.started)
                 {
@@ -445,6 +435,25 @@ namespace UnityEngine
             }
             SceneManager.EndOfFrame();
         }
+
+        /// <summary>
+        /// Runs the pending Starts: each frame does so first, and the start program before a typed
+        /// command acts, as a loaded scene starts before any input reaches it.
+        /// </summary>
+        public static void RunStarts()
+        {
+            foreach (MonoBehaviour behaviour in Behaviours())
+            {
+                if (Runs(behaviour) && behaviour.awoken && !behaviour.started)
+                {
+                    behaviour.started = true;
+                    Send(behaviour, "Start");
+                }
+            }
+        }
+
+        private static List<MonoBehaviour> Behaviours() => objects.Where(o => o.activeInHierarchy)
+            .SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
 
         private static bool Runs(Behaviour behaviour) =>
             !behaviour.destroyed && behaviour.enabled && behaviour.gameObject.activeInHierarchy;

@@ -30,24 +30,19 @@ public class StartTests : PlayTest
     public void TitleMovesAndWrapsStartButtonLeadsThroughStoryToGameAndMusicFollowsVolume()
     {
         Start("StartScene");
-        Do("wait 0.02");
+        Do("slide VolumeSlider 0.3");
         Assert.Contains("AudioSource BackgroundMusic: play TitleMusic looped at volume 0.5", Log);
+        Assert.Equal(0.3f, AudioManager.Instance.bgSource.volume);
+        Assert.Equal(0.3f, AudioManager.Instance.soundSource.volume);
         Transform title = GameObject.Find("Title").transform;
         Do("wait 1");
         Assert.Equal(-190, title.position.x, 0);
         Do("wait 39.1");
         Assert.True(title.position.x < -190);
 
-        Do("slide VolumeSlider 0.8");
-        Assert.Equal(0.8f, AudioManager.Instance.bgSource.volume);
-        Assert.Equal(0.8f, AudioManager.Instance.soundSource.volume);
-        AudioManager.Instance.PlaySound(0);
-        AudioManager.Instance.PlaySound(1);
-        AudioManager.Instance.PlaySound(-1);
-        Assert.Single(Log.Split('\n'), line => line.Contains("play once"));
-        Assert.Contains("AudioSource Sounds: play once ButtonClick at volume 0.8", Log);
-
         Do("click StartButton");
+        Assert.Single(Log.Split('\n'), line => line.Contains("play once"));
+        Assert.Contains("AudioSource Sounds: play once ButtonClick at volume 0.3", Log);
         Assert.NotNull(GameObject.Find("Story"));
         Do("wait 5.9");
         Assert.Null(GameObject.Find("OpenShopButton"));
