@@ -125,19 +125,18 @@ public class CustomerBehavior : MonoBehaviour
             } 
         }
 
-        // Constant-speed walk out; each frame the direction is taken again toward walkOutPoint.
+        // Constant-speed walk out toward walkOutPoint; the last step stops on it.
         if (movingState == moveStates.walkingOut)
         {
             //第三段走出店外
-            transform.position += (walkOutPoint.position - transform.position).normalized
-                                                         * Time.deltaTime * walkOutSpeed;
+            transform.position = Vector3.MoveTowards(transform.position, walkOutPoint.position,
+                                                         Time.deltaTime * walkOutSpeed);
         }
 
         //当到了walkOutPoint，删除物体
         if (transform.position == walkOutPoint.position)
         {
-            // This removes only the script component, not the GameObject.
-            Destroy(this);
+            Destroy(gameObject);
         }
     }
     //随机使人拥有词条

@@ -49,7 +49,7 @@ public class EndPanel : SingletonBase<EndPanel>, BasePanel
     public void OnClear()
     {
         canvasGroup.alpha = 0;
-        canvasGroup.blocksRaycasts = true;
+        canvasGroup.blocksRaycasts = false;
     }
 
     public void OpenPanel()

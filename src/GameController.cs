@@ -83,7 +83,6 @@ public class GameController : SingletonBase<GameController>
         {
             FMODUnity.RuntimeManager.PlayOneShot("event:/ObjectsSound/GiveCoffee");
             FMODUnity.RuntimeManager.PlayOneShot("event:/FX/Wrong");
-            FMODUnity.RuntimeManager.PlayOneShot("event:/ObjectsSound/GiveCoffee");
             if (SingletonBase<CustomerController>.Instance.nowCharacter.sex == true)
             {
 

@@ -47,7 +47,7 @@ public class MainGamePanel : SingletonBase<MainGamePanel>,BasePanel
     public void OnClear()
     {
         canvasGroup.alpha = 0;
-        canvasGroup.blocksRaycasts = true;
+        canvasGroup.blocksRaycasts = false;
     }
 
     public void OpenPanel()

@@ -46,7 +46,7 @@ public class StartGamePanel : SingletonBase<StartGamePanel>,BasePanel
     public void OnClear()
     {
         canvasGroup.alpha = 0;
-        canvasGroup.blocksRaycasts = true;
+        canvasGroup.blocksRaycasts = false;
     }
 
     public void OpenPanel()

@@ -51,7 +51,7 @@ public class TipGamePanel : SingletonBase<TipGamePanel>, BasePanel
     public void OnClear()
     {
         canvasGroup.alpha = 0;
-        canvasGroup.blocksRaycasts = true;
+        canvasGroup.blocksRaycasts = false;
     }
 
     public void OpenPanel()

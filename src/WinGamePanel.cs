@@ -52,7 +52,7 @@ public class WinGamePanel : SingletonBase<WinGamePanel>, BasePanel
     public void OnClear()
     {
         canvasGroup.alpha = 0;
-        canvasGroup.blocksRaycasts = true;
+        canvasGroup.blocksRaycasts = false;
     }
 
     public void OpenPanel()

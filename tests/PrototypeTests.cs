@@ -86,6 +86,8 @@ public class PrototypeTests : PlayTest
         Do("wait 0.1");
         Assert.True(first.transform.position.x > x);
         Assert.Equal(CustomerBehavior.moveStates.walkingIn, Game.presentCB.movingState);
+        Do("wait 1");
+        Assert.True(first == null);
     }
 
     [Fact]

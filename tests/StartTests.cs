@@ -112,9 +112,13 @@ public class StartTests : PlayTest
         Assert.Single(ui.panelStack);
         Assert.Equal(0, tip.alpha);
         Assert.Equal(0, main.alpha);
+        Assert.False(tip.blocksRaycasts || main.blocksRaycasts);
         Assert.True(start.blocksRaycasts);
         ui.FindPanel(PanelType.winGame);
         Assert.Same(WinGamePanel.Instance, ui.panelStack.Peek());
         Assert.False(start.blocksRaycasts);
+        ui.PushStack(PanelType.endGame);
+        ui.FindPanel(PanelType.startGame);
+        Assert.False(Find<CanvasGroup>("WinPanel").blocksRaycasts || Find<CanvasGroup>("EndPanel").blocksRaycasts);
     }
 }
