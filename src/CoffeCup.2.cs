@@ -76,12 +76,12 @@ public class CoffeCup : SingletonBase<CoffeCup>
     {
         
         //清除粉末
-        SingletonBase<Material>.Instance.RemoveMaterialForCleanCoffeeOrMaterial();
+        Material.Instance.RemoveMaterialForCleanCoffeeOrMaterial();
 
         // Resetting Up puts the next powder back at the bottom of the cup.
         Up =Base;
 
-        SingletonBase<Material>.Instance.CanAddMaterial = 0;
+        Material.Instance.CanAddMaterial = 0;
 
 
         for (int i=0; i<AllMaterial.Count; i++)
@@ -116,7 +116,7 @@ public class CoffeCup : SingletonBase<CoffeCup>
 
         CleanForMaterialAndCoffee();
 
-        SingletonBase<Material>.Instance.RemoveAll();
+        Material.Instance.RemoveAll();
 
         Label.SetActive(false);
     }
@@ -153,7 +153,7 @@ public class CoffeCup : SingletonBase<CoffeCup>
             Debug.Log("递出咖啡了,点击次数为"+clicktimes.ToString());
 
             //杯子出现的位置与动画
-            SingletonBase<CustomerController>.Instance.SetSecondMove();
+            CustomerController.Instance.SetSecondMove();
 
             clicktimes = 0;
             ispoured = false;
@@ -164,7 +164,7 @@ public class CoffeCup : SingletonBase<CoffeCup>
             Label.SetActive(false);
             CoffeeMark.SetActive(false);
 
-            SingletonBase<ActiveButton>.Instance.DisacitivateAllButton();
+            ActiveButton.Instance.DisacitivateAllButton();
         }
     }
 
@@ -180,7 +180,7 @@ public class CoffeCup : SingletonBase<CoffeCup>
             //清除提供的材料
             for (int i = 0; i < 5; i++)
             {
-                SingletonBase<Material>.Instance.offermaterial[i] = 0;
+                Material.Instance.offermaterial[i] = 0;
             }
         }
         else if (clicktimes == 1 && ispoured == true)

@@ -37,16 +37,16 @@ public class CoffeePot : MonoBehaviour
             StopButton();
 
             //如果还没贴纸，倒出了咖啡
-           if (SingletonBase<CoffeCup>.Instance.clicktimes == 0)
+           if (CoffeCup.Instance.clicktimes == 0)
            {
                 // Coffee pours only before the label is applied (clicktimes 0) and only once per
                 // cup; ispoured is cleared again only by the cup's reset paths.
-                if (SingletonBase<CoffeCup>.Instance.ispoured == false)
+                if (CoffeCup.Instance.ispoured == false)
                 {
                     Debug.Log("倒出咖啡了");
                     FMODUnity.RuntimeManager.PlayOneShot("event:/ObjectsSound/PourCoffeIntoCup");
-                    SingletonBase<CoffeCup>.Instance.CoffeeMark.SetActive(true);
-                    SingletonBase<CoffeCup>.Instance.PourCoffee();
+                    CoffeCup.Instance.CoffeeMark.SetActive(true);
+                    CoffeCup.Instance.PourCoffee();
                 }
                 else
                 {

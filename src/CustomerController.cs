@@ -83,7 +83,7 @@ public class CustomerController : SingletonBase<CustomerController>
         SetFirstMove();
         SwitchCharacterImage();
 
-        SingletonBase<Timer>.Instance.StartTime();
+        Timer.Instance.StartTime();
     }
 
     //角色退场后开始运动逻辑
@@ -243,14 +243,14 @@ public class CustomerController : SingletonBase<CustomerController>
         SwitchCharacterHappyImage();
 
         //当前的顾客归加
-        SingletonBase<GameController>.Instance.customerNowNumber++;
+        GameController.Instance.customerNowNumber++;
 
 
         //比较材料大小并删除上次盘子材料
-        CompareNumber(SingletonBase<Material>.Instance.offermaterial, nowCharacter.materialDemand);
-        SingletonBase<GameController>.Instance.CalculateScore(Perfect, Good, Bad, Normal);
+        CompareNumber(Material.Instance.offermaterial, nowCharacter.materialDemand);
+        GameController.Instance.CalculateScore(Perfect, Good, Bad, Normal);
         // Runs after scoring, because scoring reads offermaterial.
-        SingletonBase<Material>.Instance.RemoveAllForOver();
+        Material.Instance.RemoveAllForOver();
 
         Perfect = false;
         Good = false;
@@ -259,9 +259,9 @@ public class CustomerController : SingletonBase<CustomerController>
 
 
         //文字消失
-        SingletonBase<GameController>.Instance.dialogTextBackground.color = new Color(SingletonBase<GameController>.Instance.dialogTextBackground.color.r, SingletonBase<GameController>.Instance.dialogTextBackground.color.g, SingletonBase<GameController>.Instance.dialogTextBackground.color.b, 0);
+        GameController.Instance.dialogTextBackground.color = new Color(GameController.Instance.dialogTextBackground.color.r, GameController.Instance.dialogTextBackground.color.g, GameController.Instance.dialogTextBackground.color.b, 0);
 
-        SingletonBase<GameController>.Instance.dialogText.text = string.Empty;
+        GameController.Instance.dialogText.text = string.Empty;
 
         ClearEmtion();
         //退场
@@ -432,10 +432,10 @@ public class CustomerController : SingletonBase<CustomerController>
         }
 
         //文字越来越清晰
-        SingletonBase<GameController>.Instance.dialogTextBackground.color = new Color(SingletonBase<GameController>.Instance.dialogTextBackground.color.r, SingletonBase<GameController>.Instance.dialogTextBackground.color.g, SingletonBase<GameController>.Instance.dialogTextBackground.color.b,230);
+        GameController.Instance.dialogTextBackground.color = new Color(GameController.Instance.dialogTextBackground.color.r, GameController.Instance.dialogTextBackground.color.g, GameController.Instance.dialogTextBackground.color.b,230);
 
         //废除三个按钮
-        SingletonBase<ActiveButton>.Instance.DisacitivateAllButton();
+        ActiveButton.Instance.DisacitivateAllButton();
         StartCoroutine(TypeText(Answer));
     }
 
@@ -446,14 +446,14 @@ public class CustomerController : SingletonBase<CustomerController>
         foreach (char letter in fullText.ToCharArray())
         {
             FMODUnity.RuntimeManager.PlayOneShot("event:/FX/Dialog");
-            SingletonBase<GameController>.Instance.dialogText.text += letter.ToString();
+            GameController.Instance.dialogText.text += letter.ToString();
             yield return new WaitForSeconds(typingSpeed);
         }
 
-        SingletonBase<ActiveButton>.Instance.ActivateAllButton();
+        ActiveButton.Instance.ActivateAllButton();
         // The question button stays disabled after answering, so each customer can be asked only
         // once.
-        SingletonBase<GameController>.Instance.question.interactable = false;
+        GameController.Instance.question.interactable = false;
 
 
     }
@@ -475,7 +475,7 @@ public class CustomerController : SingletonBase<CustomerController>
 
         if (movingState == moveStates.walkingIn)
         {
-            SingletonBase<ActiveButton>.Instance.ActivateAllButton();
+            ActiveButton.Instance.ActivateAllButton();
 
             SwitchEmtion();
             movingState = moveStates.stand;
@@ -485,7 +485,7 @@ public class CustomerController : SingletonBase<CustomerController>
         {
             // After the last customer leaves, the game ends and the state never becomes stop, so
             // no new customer is spawned.
-            if (SingletonBase<GameController>.Instance.customerNowNumber == SingletonBase<GameController>.Instance.customerMaxNumber)
+            if (GameController.Instance.customerNowNumber == GameController.Instance.customerMaxNumber)
             {
                 EndGame();
                 yield break;
@@ -501,8 +501,8 @@ public class CustomerController : SingletonBase<CustomerController>
     {
         // Setting first keeps SwitchStateForStop from acting after the game ends.
         movingState = moveStates.first;
-        SingletonBase<Timer>.Instance.EndTimer();
-        SingletonBase<UIManager>.Instance.UIPanelList[PanelType.winGame].OpenPanel();
+        Timer.Instance.EndTimer();
+        UIManager.Instance.UIPanelList[PanelType.winGame].OpenPanel();
     }
 
     public void SwitchEmtion()

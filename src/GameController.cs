@@ -45,12 +45,12 @@ public class GameController : SingletonBase<GameController>
         if (Perfect == true)
         {
 
-            if (SingletonBase<CustomerController>.Instance.nowCharacter.sex==true)
+            if (CustomerController.Instance.nowCharacter.sex==true)
             {
                 Debug.Log("播放满意男音效");
                 FMODUnity.RuntimeManager.PlayOneShot("event:/Human Voices/ManSatisfied");
             }
-            else if(SingletonBase<CustomerController>.Instance.nowCharacter.sex==false)
+            else if(CustomerController.Instance.nowCharacter.sex==false)
             {
                 Debug.Log("播放满意女音效");
                 FMODUnity.RuntimeManager.PlayOneShot("event:/Human Voices/WomenSatisfied");
@@ -83,13 +83,13 @@ public class GameController : SingletonBase<GameController>
         {
             FMODUnity.RuntimeManager.PlayOneShot("event:/ObjectsSound/GiveCoffee");
             FMODUnity.RuntimeManager.PlayOneShot("event:/FX/Wrong");
-            if (SingletonBase<CustomerController>.Instance.nowCharacter.sex == true)
+            if (CustomerController.Instance.nowCharacter.sex == true)
             {
 
                 //播放顾客回答声音
                 FMODUnity.RuntimeManager.PlayOneShot("event:/Human Voices/MaleWorkerUpset");
             }
-            if (SingletonBase<CustomerController>.Instance.nowCharacter.sex == false)
+            if (CustomerController.Instance.nowCharacter.sex == false)
             {
 
                 //播放顾客回答声音
