@@ -37,7 +37,7 @@ public class ActiveButton : SingletonBase<ActiveButton>
         }
     }
 
-    public void DisacitivateAllButton()
+    public void DeactivateAllButton()
     {
         // 遍历按钮数组，并将每个按钮设置为不可互动状态
         foreach (var button in buttons)

@@ -164,7 +164,7 @@ public class CoffeCup : SingletonBase<CoffeCup>
             Label.SetActive(false);
             CoffeeMark.SetActive(false);
 
-            ActiveButton.Instance.DisacitivateAllButton();
+            ActiveButton.Instance.DeactivateAllButton();
         }
     }
 

@@ -435,7 +435,7 @@ public class CustomerController : SingletonBase<CustomerController>
         GameController.Instance.dialogTextBackground.color = new Color(GameController.Instance.dialogTextBackground.color.r, GameController.Instance.dialogTextBackground.color.g, GameController.Instance.dialogTextBackground.color.b,230);
 
         //废除三个按钮
-        ActiveButton.Instance.DisacitivateAllButton();
+        ActiveButton.Instance.DeactivateAllButton();
         StartCoroutine(TypeText(Answer));
     }
 

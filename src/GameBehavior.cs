@@ -79,7 +79,7 @@ public class GameBehavior : MonoBehaviour
         if (customerGenerator.customers[index] != null && presentCB.movingState == CustomerBehavior.moveStates.walkingOut)
         {
             index = index + 1;
-            buttons.DisacitivateAllButton();
+            buttons.DeactivateAllButton();
             // Alpha 0 hides the dialog box; AnswerQuestion1 shows it again.
             dialogTextBackground.color=new Color(dialogTextBackground.color.r, dialogTextBackground.color.g, dialogTextBackground.color.b, 0);
             playerAction.Complete();

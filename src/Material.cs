@@ -128,7 +128,7 @@ public class Material : SingletonBase<Material>
     {
         // Ends the round: the listed buttons are disabled and, unlike RemoveAll, the cup button is
         // left as it is.
-        ActiveButton.Instance.DisacitivateAllButton();
+        ActiveButton.Instance.DeactivateAllButton();
         for (int i = 0; i < offermaterial.Length; i++)
         {
             offermaterial[i] = 0;
