@@ -38,10 +38,10 @@ public class AddMaterial : MonoBehaviour
     //生成咖啡杯
     public void  AddMaterial0()
     {
-        GameObject coffhNew= Instantiate(coffeeCupPrefab,coffeetrans.transform.position,Quaternion.identity);
+        GameObject newCoffeeCup= Instantiate(coffeeCupPrefab,coffeetrans.transform.position,Quaternion.identity);
         // Setting parent keeps the cup's world position, so it stays at coffeetrans under the
         // canvas.
-        coffhNew.transform.parent = canvas.transform;
+        newCoffeeCup.transform.parent = canvas.transform;
         button.interactable = false;
     }
     

@@ -22,9 +22,9 @@ public class BanTipAll :MonoBehaviour
         
         if(mouse)
         {
-            foreach(var VARIABLE in AllBan)
+            foreach(var tipTarget in AllBan)
             {
-                VARIABLE.GetComponent<MouseOn>().enabled = false;
+                tipTarget.GetComponent<MouseOn>().enabled = false;
                 EventTrigger.Entry evitem = new EventTrigger.Entry();
                 evitem.eventID = EventTriggerType.PointerEnter;
             }
@@ -34,9 +34,9 @@ public class BanTipAll :MonoBehaviour
         }
         else
         {
-            foreach (var VARIABLE in AllBan)
+            foreach (var tipTarget in AllBan)
             {
-                VARIABLE.GetComponent<MouseOn>().enabled = true;
+                tipTarget.GetComponent<MouseOn>().enabled = true;
             }
 
             text.text = "清除提示";

@@ -10,7 +10,7 @@ public class CustomerController : SingletonBase<CustomerController>
     public List<CharacterItem> AllCharacterImage = new List<CharacterItem>();
     public Character nowCharacter;
 
-    public Character nextCharacer;
+    public Character nextCharacter;
 
     public string Answer;
     public questionAnswer questionAnswer;
@@ -78,7 +78,7 @@ public class CustomerController : SingletonBase<CustomerController>
     public void firstGame()
     {
         nowCharacter = new Character();
-        nextCharacer = new Character();
+        nextCharacter = new Character();
         SetAnswer();
         SetFirstMove();
         SwitchCharacterImage();
@@ -93,8 +93,8 @@ public class CustomerController : SingletonBase<CustomerController>
         {
 
             //转换现在与下一次角色
-            nowCharacter = nextCharacer;
-            nextCharacer = new Character();
+            nowCharacter = nextCharacter;
+            nextCharacter = new Character();
 
 
             //转换角色运动游戏体  
@@ -263,7 +263,7 @@ public class CustomerController : SingletonBase<CustomerController>
 
         GameController.Instance.dialogText.text = string.Empty;
 
-        ClearEmtion();
+        ClearEmotion();
         //退场
         movingState = moveStates.walkingOut;
         StartCoroutine(MoveObjectCoroutine(WalkCenter, WalkOut));
@@ -353,17 +353,17 @@ public class CustomerController : SingletonBase<CustomerController>
     /// </summary>
     public void CompareNumber(int[] offer, int[] demand)
     {
-        bool hasForDemand=false;
+        bool hasOffer=false;
         for (int i = 0; i < 5; i++)
         {
-            hasForDemand = offer[i] != 0;
-            if (hasForDemand != false)
+            hasOffer = offer[i] != 0;
+            if (hasOffer != false)
             {
                 break; 
             }
         }
 
-        if (hasForDemand==false)
+        if (hasOffer==false)
         {
             Normal = true;
             return;
@@ -477,7 +477,7 @@ public class CustomerController : SingletonBase<CustomerController>
         {
             ActiveButton.Instance.ActivateAllButton();
 
-            SwitchEmtion();
+            SwitchEmotion();
             movingState = moveStates.stand;
         }
 
@@ -505,7 +505,7 @@ public class CustomerController : SingletonBase<CustomerController>
         UIManager.Instance.UIPanelList[PanelType.winGame].OpenPanel();
     }
 
-    public void SwitchEmtion()
+    public void SwitchEmotion()
     {
         FMODUnity.RuntimeManager.PlayOneShot("event:/ObjectsSound/EmoinShow");
 
@@ -526,7 +526,7 @@ public class CustomerController : SingletonBase<CustomerController>
         }
     }
 
-    public void ClearEmtion()
+    public void ClearEmotion()
     {
         emtionMark.color = new Color(emtionMark.color.r, emtionMark.color.g, emtionMark.color.b, 0);
     }

@@ -101,9 +101,9 @@ public class Material : SingletonBase<Material>
             offermaterial[i] = 0;
         }
 
-        foreach (var VARIABLE in MaterialButton)
+        foreach (var materialButton in MaterialButton)
         {
-            VARIABLE.interactable = true;
+            materialButton.interactable = true;
         }
     }
 

@@ -10,7 +10,7 @@ public class Timer : SingletonBase<Timer>
     private int minu;
     private int hour;
     public TMP_Text timetext;
-    private Coroutine Times;
+    private Coroutine timerCoroutine;
 
 
     void Start()
@@ -21,7 +21,7 @@ public class Timer : SingletonBase<Timer>
 
     public void StartTime()
     {
-        Times = StartCoroutine(StartTimer());
+        timerCoroutine = StartCoroutine(StartTimer());
     }
 
     private IEnumerator StartTimer()
@@ -44,6 +44,6 @@ public class Timer : SingletonBase<Timer>
 
     public void EndTimer()
     {
-        StopCoroutine(Times);
+        StopCoroutine(timerCoroutine);
     }
 }
