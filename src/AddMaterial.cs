@@ -50,8 +50,7 @@ public class AddMaterial : MonoBehaviour
         // Drops the last character; an empty string is left as it is.
         if(productString.Length>0)
         {
-            string newproductString = productString.Substring(0, productString.Length-1);
-            productString = newproductString;
+            productString = productString.Substring(0, productString.Length-1);
             product.text = productString;
         }
     }
